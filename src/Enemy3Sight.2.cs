@@ -5,21 +5,9 @@ using System.Collections;
 /// Polls the target once per waitTime and always reports it as seen (1), or in attack range (3)
 /// when closer than 3 units; the view angles are not applied here.
 /// </summary>
-public class Enemy3Sight : MonoBehaviour
+public partial class Enemy3Sight : MonoBehaviour
 {
-    public float fieldOfViewAngle = 100f;
     public float personalFieldOfViewAngle = 40f;
-    public  int playerInSight;
-    public  Vector3 personalLastSighting;
-    SphereCollider col;
-    Animator anim;
-    public bool eventZombieIs = false;
-    GameObject player;
-    NavMeshAgent nav;
-    Animator playerAnim;
-    Vector3 previousSighting;
-    GameController gController;
-    int stageMask;
 
     public GameObject checkPrint;
 
