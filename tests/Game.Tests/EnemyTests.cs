@@ -4,29 +4,6 @@ using Xunit;
 
 public class EnemyTests : Scene
 {
-    // An enemy's body, inactive until its scripts are added and their inspector fields set.
-    static GameObject MakeBody(Vector3 position)
-    {
-        GameObject enemy = new GameObject("Enemy");
-        enemy.SetActive(false);
-        enemy.transform.position = position;
-        enemy.AddComponent<NavMeshAgent>();
-        enemy.AddComponent<Animator>();
-        enemy.AddComponent<AudioSource>();
-        return enemy;
-    }
-
-    static GameObject MakeZombie(Vector3 position)
-    {
-        GameObject zombie = MakeBody(position);
-        zombie.AddComponent<EnemySight>();
-        EnemyAI ai = zombie.AddComponent<EnemyAI>();
-        ai.zombieAudio = Clips(4);
-        ai.patrolWayPoints = new Transform[0];
-        zombie.SetActive(true);
-        return zombie;
-    }
-
     static GameObject MakeEnemy2(Vector3 position, bool eventZombieIs)
     {
         GameObject enemy = MakeBody(position);

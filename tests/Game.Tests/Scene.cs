@@ -29,6 +29,29 @@ public abstract class Scene
         return player;
     }
 
+    // An enemy's body, inactive until its scripts are added and their inspector fields set.
+    protected static GameObject MakeBody(Vector3 position)
+    {
+        GameObject enemy = new GameObject("Enemy");
+        enemy.SetActive(false);
+        enemy.transform.position = position;
+        enemy.AddComponent<NavMeshAgent>();
+        enemy.AddComponent<Animator>();
+        enemy.AddComponent<AudioSource>();
+        return enemy;
+    }
+
+    protected static GameObject MakeZombie(Vector3 position)
+    {
+        GameObject zombie = MakeBody(position);
+        zombie.AddComponent<EnemySight>();
+        EnemyAI ai = zombie.AddComponent<EnemyAI>();
+        ai.zombieAudio = Clips(4);
+        ai.patrolWayPoints = new Transform[0];
+        zombie.SetActive(true);
+        return zombie;
+    }
+
     protected static AudioClip[] Clips(int count)
     {
         AudioClip[] clips = new AudioClip[count];
@@ -41,7 +64,7 @@ public abstract class Scene
 
     protected static void Run(float seconds)
     {
-        for (float t = 0; t < seconds - 0.001f; t += 0.02f)
+        for (int frame = 0; frame < System.Math.Round(seconds / 0.02f); frame++)
         {
             Engine.Step(0.02f);
         }
