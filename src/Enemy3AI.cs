@@ -41,6 +41,7 @@ public class Enemy3AI : MonoBehaviour {
 	private int beforePlayerInSight;
 	private bool shineIs;
 	private float shineTimer;
+	private Vector3 cameraShake;
 
 	//効果音のタイマー
 	private float timer;
@@ -176,6 +177,14 @@ public class Enemy3AI : MonoBehaviour {
 			audio.PlayOneShot (zombieAudio [0], 1.0f);
 			timer = 0.0f;
 		}
+
+		shineTimer += Time.deltaTime;
+		// As in Enemy2AI, after 2 s of backing off the enemy is set to chase again.
+		if (shineTimer >= 2.0f) {
+			shineIs = false;
+			shineTimer = 0.0f;
+			enemySight.playerInSight = 1;
+		}
 	}
 
 	private void Stop() {
@@ -213,16 +222,20 @@ public class Enemy3AI : MonoBehaviour {
 
 		//カメラを揺らす
 		walkTimer += Time.deltaTime;
-		// Between 0.8 and 0.9 s the camera is nudged each frame by -0.2 to 0.1 on x and z; integer
-		// Random.Range excludes 2.
+		// Between 0.8 and 0.9 s the camera is nudged each frame by -0.2 to 0.1 on x and z from its
+		// place, the last nudge taken back first; integer Random.Range excludes 2.
 		if(walkTimer >= 0.8f)
 		{
 			float cameraX = Random.Range(-2, 2);
 			float cameraZ = Random.Range(-2, 2);
+			cameraObject.transform.position -= cameraShake;
 			cameraObject.transform.position = new Vector3(cameraObject.transform.position.x + cameraX * 0.1f, cameraObject.transform.position.y, cameraObject.transform.position.z + cameraZ * 0.1f);
+			cameraShake = new Vector3(cameraX * 0.1f, 0, cameraZ * 0.1f);
 			if(walkTimer >= 0.9f)
 			{
 				walkTimer = 0;
+				cameraObject.transform.position -= cameraShake;
+				cameraShake = Vector3.zero;
 			}
 
 		}

@@ -48,6 +48,10 @@ public class Lamp : MonoBehaviour
                     leftTime += Time.deltaTime;
                 }
             }
+            else
+            {
+                leftTime += Time.deltaTime;
+            }
             // Deactivating the object also stops the flicker coroutine.
             if (leftTime > onTime)
             {

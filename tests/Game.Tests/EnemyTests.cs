@@ -115,7 +115,7 @@ public class EnemyTests : Scene
     {
         GameController game = MakeGameController();
         GameObject camera = new GameObject("Camera") { tag = "MainCamera" };
-        MakePlayer(new Vector3(0, 0, 7));
+        MakePlayer(new Vector3(0, 0, 20));
         GameObject enemy = MakeEnemy3(Vector3.zero);
         Animator anim = enemy.GetComponent<Animator>();
         // Nothing in sight until its next check, a second on.
@@ -129,10 +129,37 @@ public class EnemyTests : Scene
         Assert.Equal(1, anim.GetInteger("ZombieStatus"));
         Assert.Equal(1.9f, enemy.GetComponent<NavMeshAgent>().speed);
 
-        Run(3);
+        bool shaken = false;
+        for (int frame = 0; frame < 750 && game.life; frame++)
+        {
+            Engine.Step(0.02f);
+            Vector3 shake = camera.transform.position;
+            Assert.InRange(shake.x, -0.201f, 0.101f);
+            Assert.InRange(shake.z, -0.201f, 0.101f);
+            shaken |= shake.x != 0 || shake.z != 0;
+        }
+        Assert.True(shaken, "the camera shakes about its place");
         Assert.True(anim.GetBool("AttackIs"));
         Assert.False(game.life);
-        Assert.NotEqual(Vector3.zero, camera.transform.position);
+    }
+
+    [Fact]
+    public void Enemy3BacksOffForTwoSecondsThenChasesAndAttacksAgain()
+    {
+        GameController game = MakeGameController();
+        new GameObject("Camera") { tag = "MainCamera" };
+        MakePlayer(new Vector3(0, 0, 7));
+        GameObject enemy = MakeEnemy3(Vector3.zero);
+        NavMeshAgent nav = enemy.GetComponent<NavMeshAgent>();
+        Engine.Step(0.02f);
+
+        enemy.GetComponent<Enemy3Sight>().playerInSight = 2;
+        Run(1);
+        Assert.True(System.Math.Abs(nav.speed - 5.7f) < 0.001f, "it backs off at three times speed");
+
+        Run(6);
+        Assert.True(enemy.GetComponent<Animator>().GetBool("AttackIs"));
+        Assert.False(game.life);
     }
 
     [Fact]
