@@ -229,8 +229,8 @@ public class Enemy3AI : MonoBehaviour {
 			float cameraX = Random.Range(-2, 2);
 			float cameraZ = Random.Range(-2, 2);
 			cameraObject.transform.position -= cameraShake;
-			cameraObject.transform.position = new Vector3(cameraObject.transform.position.x + cameraX * 0.1f, cameraObject.transform.position.y, cameraObject.transform.position.z + cameraZ * 0.1f);
 			cameraShake = new Vector3(cameraX * 0.1f, 0, cameraZ * 0.1f);
+			cameraObject.transform.position += cameraShake;
 			if(walkTimer >= 0.9f)
 			{
 				walkTimer = 0;
