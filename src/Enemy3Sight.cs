@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds only the state that Enemy3AI reads; nothing shown here changes playerInSight.
+/// Holds the state that Enemy3AI reads; Enemy3Sight.CheckPlayer.cs sets it.
 /// </summary>
 public partial class Enemy3Sight : MonoBehaviour {
 
