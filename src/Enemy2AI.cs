@@ -128,10 +128,7 @@ public class Enemy2AI : MonoBehaviour {
 		}
 
 		//プレイヤーの前方を目的地にする
-		Vector3 pa = player.position + player.forward * 1.4f;
-		Vector3 p = pa;
-
-		nav.destination = p;
+		nav.destination = player.position + player.forward * 1.4f;
 		nav.Resume ();
 
 		anim.SetBool ("AttackIs", true);

@@ -114,10 +114,7 @@ public class Enemy3AI : MonoBehaviour {
 		}
 
 		//プレイヤーの前方を目的地にする
-		Vector3 pa = player.position + player.forward * 3.0f;
-		Vector3 p = pa;
-
-		nav.destination = p;
+		nav.destination = player.position + player.forward * 3.0f;
 		nav.Resume ();
 
 		anim.SetBool ("AttackIs", true);

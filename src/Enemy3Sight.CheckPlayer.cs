@@ -43,7 +43,7 @@ public partial class Enemy3Sight : MonoBehaviour
         // and MoveAudioPlayer.
         if (other.gameObject.tag.CompareTo("Door") == 0)
         {
-            other.gameObject.GetComponent<DoorOpenClose>().enabled = !true;
+            other.gameObject.GetComponent<DoorOpenClose>().enabled = false;
             other.rigidbody.constraints = RigidbodyConstraints.None;
             other.gameObject.GetComponent<MoveAudioPlayer>().eventIs = false;
         }

@@ -29,7 +29,7 @@ public class Stage43Event : MonoBehaviour {
 	//몬스터 생성
 	void CreateZombie()
 	{
-		GameObject create = (GameObject)Instantiate (zombie3, target.transform.position, Quaternion.Euler(0.0f, 0.0f, 0.0f));
+		Instantiate (zombie3, target.transform.position, Quaternion.Euler(0.0f, 0.0f, 0.0f));
 		// Deactivating the zone stops further trigger calls.
 		gameObject.SetActive(false);
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class StageClearController : MonoBehaviour
 {
     private GameController gController;
-    private new Collider player;
+    private Collider player;
 
     // Start is called before the first frame update
     void Start()
