@@ -153,12 +153,12 @@ public class Enemy2AI : MonoBehaviour {
 		//プレイヤーから敵への方向
 		Vector3 dir = transform.position - player.transform.position;
 		//プレイヤーから見た敵への角度
-		float angle2 = Vector3.Angle(dir, player.transform.forward);
+		float playerAngle = Vector3.Angle(dir, player.transform.forward);
 		//プレイヤーから敵への距離
 		float distance = Vector3.Distance(transform.position, player.transform.position);
 
 		//プレイヤーから見た敵への距離・角度を判定
-		if (angle2 < enemySight.personalFieldOfViewAngle*0.5f && distance < 9.0f)
+		if (playerAngle < enemySight.personalFieldOfViewAngle*0.5f && distance < 9.0f)
 		{
 			//プレイヤーから目標（ターゲット）方向を見たとき 目標の座標がプレイヤーから見て右にあるか・左にあるか判定
 			Vector3 destLocal = player.InverseTransformPoint(transform.position);//destにはターゲットの座標が入る

@@ -201,8 +201,8 @@ public class EnemyAI : MonoBehaviour {
             audio.PlayOneShot(zombieAudio[1], 1.0f);
             timer = 0.0f;
         }
-        float varStop = Vector3.Distance(transform.position, enemySight.personalLastSighting);
-        if(varStop< 0.5f)
+        float distance = Vector3.Distance(transform.position, enemySight.personalLastSighting);
+        if(distance< 0.5f)
         {
             // Reaching within 0.5 units of the last sighting clears sight, so the zombie falls
             // back to patrol or stop until the next poll.
@@ -221,8 +221,8 @@ public class EnemyAI : MonoBehaviour {
             audio.PlayOneShot(zombieAudio[0], 1.0f);
             timer = 0.0f;
         }
-        float varStop = Vector3.Distance(transform.position, patrolWayPoints[wayPointIndex].position);
-        if (varStop < 0.5f)
+        float distance = Vector3.Distance(transform.position, patrolWayPoints[wayPointIndex].position);
+        if (distance < 0.5f)
         {
             patrolTimer += Time.deltaTime;
             // The zombie must stay within 0.5 units for patrolWaitTime seconds; leaving the radius

@@ -11,7 +11,7 @@ public class lightChangeScript : MonoBehaviour {
     /// <summary>
     /// Starts true, so the first click turns the new light off and the player light on.
     /// </summary>
-    bool newlight = true;
+    bool newLightIs = true;
 
     // Use this for initialization
     void Start () {
@@ -23,8 +23,8 @@ public class lightChangeScript : MonoBehaviour {
 
 public void OnClickStartBtn()
     {
-        newlight = !newlight;
-        if (newlight == true)
+        newLightIs = !newLightIs;
+        if (newLightIs == true)
         {
             newLight.SetActive(true);
 	        playerLight.enabled = false;
