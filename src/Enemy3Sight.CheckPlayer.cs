@@ -55,7 +55,7 @@ public partial class Enemy3Sight : MonoBehaviour
         {
             Vector3 direction = player.transform.position - transform.position;
             float angle = Vector3.Angle(direction, transform.forward);
-            // Reset to 1 every poll, so any 0 or 2 written by EnemyAI lasts at most one interval.
+            // Reset to 1 every poll, so a 0 or 2 set elsewhere lasts at most one interval.
             playerInSight = 1;
 
             Vector3 playerDirection = transform.position - player.transform.position;
