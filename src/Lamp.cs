@@ -41,14 +41,8 @@ public class Lamp : MonoBehaviour
         // An onTime of zero or less keeps the lamp on forever.
         if(onTime > 0.0f)
         {
-            if (eventLampIs)
-            {
-                if (eventTriggerPass)
-                {
-                    leftTime += Time.deltaTime;
-                }
-            }
-            else
+            // A plain lamp counts from the start, an event lamp once its trigger has been passed.
+            if (!eventLampIs || eventTriggerPass)
             {
                 leftTime += Time.deltaTime;
             }
